@@ -65,35 +65,41 @@ namespace Launcher.Tests
         [Fact]
         public void LocalizeInterfaceWalksTheControlTree()
         {
-            Form form = new Form { Name = "form", Text = "Form" };
-            GroupBox group = new GroupBox { Name = "group", Text = "Group" };
-            Button button = new Button { Name = "buttonOk", Text = "Ok" };
-            group.Controls.Add(button);
-            form.Controls.Add(group);
+            UiThread.Run(() =>
+            {
+                Form form = new Form { Name = "form", Text = "Form" };
+                GroupBox group = new GroupBox { Name = "group", Text = "Group" };
+                Button button = new Button { Name = "buttonOk", Text = "Ok" };
+                group.Controls.Add(button);
+                form.Controls.Add(group);
 
-            locale.LocalizeInterface(form, 2);
+                locale.LocalizeInterface(form, 2);
 
-            Assert.Equal("D'accord", button.Text);
-            Assert.Equal("Group", group.Text);
-            Assert.Equal("Form", form.Text);
+                Assert.Equal("D'accord", button.Text);
+                Assert.Equal("Group", group.Text);
+                Assert.Equal("Form", form.Text);
+            });
         }
 
         [Fact]
         public void LocalizeTooltipSetsTitleIconAndText()
         {
-            ToolTip tip = new ToolTip();
-            Button button = new Button { Text = "OK" };
-            Label caption = new Label { Text = "Caption" };
+            UiThread.Run(() =>
+            {
+                ToolTip tip = new ToolTip();
+                Button button = new Button { Text = "OK" };
+                Label caption = new Label { Text = "Caption" };
 
-            locale.LocalizeTooltip(tip, "tipOk", button, caption, false, 2);
+                locale.LocalizeTooltip(tip, "tipOk", button, caption, false, 2);
 
-            Assert.Equal("Caption", tip.ToolTipTitle);
-            Assert.Equal(ToolTipIcon.Warning, tip.ToolTipIcon);
-            Assert.Equal("Confirme\nle choix", tip.GetToolTip(button));
-            Assert.True(tip.Active);
+                Assert.Equal("Caption", tip.ToolTipTitle);
+                Assert.Equal(ToolTipIcon.Warning, tip.ToolTipIcon);
+                Assert.Equal("Confirme\nle choix", tip.GetToolTip(button));
+                Assert.True(tip.Active);
 
-            locale.LocalizeTooltip(tip, "tipOk", button, caption, true, 0);
-            Assert.Equal(ToolTipIcon.Info, tip.ToolTipIcon);
+                locale.LocalizeTooltip(tip, "tipOk", button, caption, true, 0);
+                Assert.Equal(ToolTipIcon.Info, tip.ToolTipIcon);
+            });
         }
     }
 }
