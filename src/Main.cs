@@ -879,7 +879,7 @@ namespace Darkest_Hour_Launcher
             }
             updownWidth.Value = Config.ResolutionX;
             updownHeight.Value = Config.ResolutionY;
-            comboLanguage.SelectedIndex = Config.Language;
+            comboLanguage.SelectedIndex = FindLanguageIndexInVisibleLanguages(Config.Language);
             checkMusic.Checked = true;
             checkPlayMovie.Checked = true;
             checkSounds.Checked = true;
