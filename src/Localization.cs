@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.IO;
 using System.Globalization;
+using System.Text.RegularExpressions;
 using Microsoft.Win32;
 
 namespace Darkest_Hour_Launcher
@@ -16,6 +17,9 @@ namespace Darkest_Hour_Launcher
         //list of all languages
         List<Dictionary<string, string>> locales = new List<Dictionary<string, string>>();
 
+        //a semicolon outside quotes
+        const string SEPARATOR = @";(?=(?:[^""]*""[^""]*"")*[^""]*$)";
+
         //load CSV
         public Localization(string csv)
         {
@@ -24,7 +28,7 @@ namespace Darkest_Hour_Launcher
             lines = File.ReadAllLines(csv);
 
             //make dictionaries
-            for (int i = 0; i < lines[0].Split(';').Length - 1; i++)
+            for (int i = 0; i < Regex.Split(lines[0], SEPARATOR).Length - 1; i++)
             {
                 locales.Add(new Dictionary<string, string>());
             }
@@ -39,12 +43,12 @@ namespace Darkest_Hour_Launcher
                 if (l.StartsWith("#"))
                     continue;
 
-                string[] lang = l.Split(';');
-                for (int i = 0; i < lang.Length - 1; i++)
+                string[] lang = Regex.Split(line, SEPARATOR);
+                for (int i = 0; i < lang.Length - 1 && i < locales.Count; i++)
                 {
                     // Dictionary.Add throws on a repeated code within the file. The header row is
                     // stored like any other row, keyed by its first cell.
-                    locales[i].Add(lang[0], lang[i + 1]);
+                    locales[i].Add(lang[0].Replace(@"""", ""), lang[i + 1].Replace(@"""", ""));
                 }
             }
 

@@ -21,6 +21,8 @@ namespace Launcher.Tests
                 "# a comment line;ignored;ignored;ignored",
                 "GREETING;\"Hello\"\\nthere;Hallo;Bonjour\\nà tous",
                 "buttonOk;OK;Gut;D'accord",
+                "NOTE;\"One; two\";Eins;Un",
+                "EXTRA;a;b;c;d",
                 "tipOk;Confirms\\nthe choice;Bestätigt;Confirme\\nle choix" });
             locale = new Localization(csv);
         }
@@ -35,6 +37,9 @@ namespace Launcher.Tests
         {
             Assert.Equal("Hello\nthere", locale.GetString("GREETING", 0));
             Assert.Equal("Bonjour\nà tous", locale.GetString("GREETING", 2));
+            Assert.Equal("One; two", locale.GetString("NOTE", 0));
+            Assert.Equal("Un", locale.GetString("NOTE", 2));
+            Assert.Equal("c", locale.GetString("EXTRA", 2));
             Assert.Throws<System.Collections.Generic.KeyNotFoundException>(() => locale.GetString("# a comment line", 0));
         }
 
