@@ -320,6 +320,7 @@ namespace Darkest_Hour_Launcher
                     windowedModeAvailable = (desktopDepth == 16);
 
                     DEVMODE modes = new DEVMODE();
+                    modes.dmSize = (short)Marshal.SizeOf(typeof(DEVMODE));
                     int r = 0;
                     while (EnumDisplaySettings(null, r++, ref modes))
                     {

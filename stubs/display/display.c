@@ -4,11 +4,14 @@
  * environment variables, read at each call:
  *   DISPLAY_STUB_BPP    the desktop's bits per pixel (GetDeviceCaps index 12, BITSPIXEL)
  *   DISPLAY_STUB_MODES  the display modes, WIDTHxHEIGHTxBPP separated by spaces, returned one
- *                       per EnumDisplaySettings call, then FALSE past the last
+ *                       per EnumDisplaySettings call, then FALSE past the last; as on Windows,
+ *                       FALSE too when dmSize is not the size of the whole (ANSI) DEVMODE
  * Mono is routed to it by the config that stubs/env writes (MONO_CONFIG).
  */
 #include <stdio.h>
 #include <stdlib.h>
+
+#define DEVMODE_SIZE 156
 
 /* Laid out like Main.DEVMODE up to the fields filled here. */
 typedef struct {
@@ -42,7 +45,7 @@ int EnumDisplaySettings(const char *device, int mode, DEVMODE *devMode)
     const char *modes = getenv("DISPLAY_STUB_MODES");
     int width, height, bpp, length;
 
-    if (modes == NULL || mode < 0)
+    if (modes == NULL || mode < 0 || devMode->dmSize != DEVMODE_SIZE)
         return 0;
     for (;;) {
         if (sscanf(modes, " %dx%dx%d%n", &width, &height, &bpp, &length) != 3)
