@@ -607,8 +607,13 @@ namespace Darkest_Hour_Launcher
         {
             DisplayHTMLContent(Locale.GetString("ONLINE_CONTENT_LOADING", Config.Language));
 
+            // a download still running shows its news when done
+            if (DownloadOnlineContentWorker.IsBusy)
+                return;
             DownloadOnlineContentWorker.WorkerSupportsCancellation = true;
+            DownloadOnlineContentWorker.DoWork -= new DoWorkEventHandler(DownloadOnlineContentWorker_DoWork);
             DownloadOnlineContentWorker.DoWork += new DoWorkEventHandler(DownloadOnlineContentWorker_DoWork);
+            DownloadOnlineContentWorker.RunWorkerCompleted -= new RunWorkerCompletedEventHandler(DownloadOnlineContentWorker_RunWorkerCompleted);
             DownloadOnlineContentWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(DownloadOnlineContentWorker_RunWorkerCompleted);
             DownloadOnlineContentWorker.RunWorkerAsync(Locale.GetString("REMOTE_PATH", 0)); // arg is always the first element in list
         }

@@ -275,6 +275,9 @@ namespace Launcher.Tests
             Run(form =>
             {
                 Find<ComboBox>(form, "comboLanguage").SelectedIndex = 1;
+                // twice more while the news of the first change is loading
+                Find<ComboBox>(form, "comboLanguage").SelectedIndex = 0;
+                Find<ComboBox>(form, "comboLanguage").SelectedIndex = 1;
                 WaitFor(() => !Field<BackgroundWorker>(form, "DownloadOnlineContentWorker").IsBusy);
 
                 Assert.Equal(locale.GetString("buttonLaunch", 1), Find<Button>(form, "buttonLaunch").Text);
