@@ -223,6 +223,15 @@ namespace Darkest_Hour_Launcher
         public static extern int GetDeviceCaps(IntPtr hDC, int nIndex);
 
         /// <summary>
+        /// Releases a device context obtained with GetWindowDC.
+        /// </summary>
+        /// <param name="hWnd">Handle of the window.</param>
+        /// <param name="hDC">Device context.</param>
+        /// <returns>1 if the device context was released, 0 otherwise.</returns>
+        [DllImport("user32.dll")]
+        public static extern int ReleaseDC(IntPtr hWnd, IntPtr hDC);
+
+        /// <summary>
         /// Retrieves information about one of the graphics modes for a display device.
         /// See http://pinvoke.net/default.aspx/user32/EnumDisplaySettings.html
         /// </summary>
@@ -317,6 +326,7 @@ namespace Darkest_Hour_Launcher
                 {
                     IntPtr hdc = GetWindowDC(GetDesktopWindow());
                     int desktopDepth = GetDeviceCaps(hdc, 12); // BITSPIXEL device constant index as per API docs
+                    ReleaseDC(GetDesktopWindow(), hdc);
                     windowedModeAvailable = (desktopDepth == 16);
 
                     DEVMODE modes = new DEVMODE();
@@ -666,7 +676,7 @@ namespace Darkest_Hour_Launcher
         /// <param name="e">Event data.</param>
         private void GetLatestVersionWorker_DoWork(object sender, DoWorkEventArgs e)
         {
-            timer = new System.Threading.Timer(DownloadTimeout, GetLatestVersionWorker, 0, 5000);
+            timer = new System.Threading.Timer(DownloadTimeout, GetLatestVersionWorker, 0, Timeout.Infinite);
             WebClient client = new WebClient();
             client.Encoding = Encoding.UTF8;
             try
@@ -736,7 +746,7 @@ namespace Darkest_Hour_Launcher
         /// <param name="e">Event data.</param>
         private void DownloadOnlineContentWorker_DoWork(object sender, DoWorkEventArgs e)
         {
-            timer = new System.Threading.Timer(DownloadTimeout, DownloadOnlineContentWorker, 0, 5000);
+            timer = new System.Threading.Timer(DownloadTimeout, DownloadOnlineContentWorker, 0, Timeout.Infinite);
             WebClient client = new WebClient();
             client.Encoding = Encoding.UTF8;
             try
@@ -1028,8 +1038,8 @@ namespace Darkest_Hour_Launcher
                         {
                             // Workaround because Image can't load icons and
                             // Bitmap can't handle icons with color depth 24 and above
-                            Icon icon = new Icon(imagefile);
-                            pictureModIcon.Image = icon.ToBitmap();
+                            using (Icon icon = new Icon(imagefile))
+                                pictureModIcon.Image = icon.ToBitmap();
                         }
                         else
                         {

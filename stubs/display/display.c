@@ -1,7 +1,7 @@
 /*
- * Stand-in for the display adapter: the Windows calls GetDesktopWindow, GetWindowDC (user32)
- * GetDeviceCaps (gdi32) and EnumDisplaySettings (user32) that Main_Load makes, answered from two
- * environment variables, read at each call:
+ * Stand-in for the display adapter: the Windows calls GetDesktopWindow, GetWindowDC, ReleaseDC
+ * (user32), GetDeviceCaps (gdi32) and EnumDisplaySettings (user32) that Main_Load makes, answered
+ * from two environment variables, read at each call:
  *   DISPLAY_STUB_BPP    the desktop's bits per pixel (GetDeviceCaps index 12, BITSPIXEL)
  *   DISPLAY_STUB_MODES  the display modes, WIDTHxHEIGHTxBPP separated by spaces, returned one
  *                       per EnumDisplaySettings call, then FALSE past the last; as on Windows,
@@ -32,6 +32,11 @@ void *GetDesktopWindow(void)
 void *GetWindowDC(void *window)
 {
     return window;
+}
+
+int ReleaseDC(void *window, void *dc)
+{
+    return 1;
 }
 
 int GetDeviceCaps(void *dc, int index)
