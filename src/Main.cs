@@ -500,14 +500,14 @@ namespace Darkest_Hour_Launcher
                         GetLatestVersionWorker.RunWorkerAsync(Config.Server);
                     }
                     // get current version from registry
-                    RegistryKey HKLMMoWRegistryKey;
+                    RegistryKey gameRegistryKey;
                     try
                     {
                         if (Config.RegistryPath.Contains("HKEY_LOCAL_MACHINE"))
-                            HKLMMoWRegistryKey = Registry.LocalMachine.OpenSubKey(Config.RegistryPath.Remove(0, "HKEY_LOCAL_MACHINE\\".Length));
+                            gameRegistryKey = Registry.LocalMachine.OpenSubKey(Config.RegistryPath.Remove(0, "HKEY_LOCAL_MACHINE\\".Length));
                         else
-                            HKLMMoWRegistryKey = Registry.CurrentUser.OpenSubKey(Config.RegistryPath.Remove(0, "HKEY_CURRENT_USER\\".Length));
-                        currentVersion = (string)HKLMMoWRegistryKey.GetValue("Version", "?.?.?");
+                            gameRegistryKey = Registry.CurrentUser.OpenSubKey(Config.RegistryPath.Remove(0, "HKEY_CURRENT_USER\\".Length));
+                        currentVersion = (string)gameRegistryKey.GetValue("Version", "?.?.?");
 
                         buttonUpdate.Enabled = IsNewerVersionAvailable(currentVersion, latestVersion);
                     }
