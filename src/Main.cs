@@ -344,8 +344,7 @@ namespace Darkest_Hour_Launcher
                             availableResolutions.Add(new Point(modes.dmPelsWidth, modes.dmPelsHeight));
                     }
 
-                    PointComparer pc = new PointComparer();
-                    availableResolutions.Sort(pc);
+                    availableResolutions.Sort(new PointComparer());
                 }
                 catch (Exception)
                 {
