@@ -1074,12 +1074,12 @@ namespace Darkest_Hour_Launcher
         /// <summary>
         /// Returns the position of the selected language in the Combobox.
         /// </summary>
-        /// <param name="listIndex">Index of the selected language in the global languages array.</param>
+        /// <param name="languageIndex">Index of the selected language in the global languages array.</param>
         /// <returns>Position in the Combobox array.</returns>
-        private int FindLanguageIndexInVisibleLanguages(int listIndex)
+        private int FindLanguageIndexInVisibleLanguages(int languageIndex)
         {
             for (int i = 0; i < comboLanguage.Items.Count; i++)
-                if (comboLanguage.Items[i].ToString() == allLanguages[listIndex])
+                if (comboLanguage.Items[i].ToString() == allLanguages[languageIndex])
                     return i;
             return 0;
         }
